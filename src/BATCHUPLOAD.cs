@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.OracleClient;
 using System.IO;
-using INTEX.DataBase.Tools;
 using INTEX.DataBase.Oracle2xml;
 
 public static class BATCHUPLOAD

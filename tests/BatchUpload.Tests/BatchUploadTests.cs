@@ -1,0 +1,111 @@
+using System;
+using System.Data;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+// The PhoneDB paths are relative on Linux, so every test runs in a working directory of its own,
+// one after another (one class), with intex1.db made from stubs/intex1.sql.
+public class BatchUploadTests : IDisposable
+{
+    private static readonly string[] Tables = { "KDSTAMM", "VAART", "VAFARBEN", "WBDAT", "GPBST", "VKPOS", "VKKOPF", "WASTAMM", "WAFARBEN",
+        "WDECK", "ABAUFM", "ABPOS", "ABFOLGE", "BAAUF", "GAAUF", "GSDAT", "GSCOLOR", "LIEFDAT" };
+    private const string PhoneDB = @"C:\IntexReport\PhoneDB\";
+    private readonly string home = Environment.CurrentDirectory;
+    private readonly string work = Directory.CreateTempSubdirectory().FullName;
+
+    public BatchUploadTests()
+    {
+        Environment.CurrentDirectory = work;
+        Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "intex1.sql")));
+    }
+
+    public void Dispose()
+    {
+        Environment.CurrentDirectory = home;
+        Directory.Delete(work, true);
+    }
+
+    private static void Execute(string sql, params object[] values)
+    {
+        using (SqliteConnection connection = new SqliteConnection("Data Source=intex1.db;Pooling=False"))
+        {
+            connection.Open();
+            SqliteCommand command = connection.CreateCommand();
+            command.CommandText = sql;
+            for (int i = 0; i < values.Length; i++)
+            {
+                command.Parameters.AddWithValue("$" + i, values[i]);
+            }
+            command.ExecuteNonQuery();
+        }
+    }
+
+    private static DataSet ReadPhoneDB(string name)
+    {
+        DataSet set = new DataSet();
+        set.ReadXml(PhoneDB + name);
+        return set;
+    }
+
+    [Fact]
+    public void FullExportWritesEachTableWithTheClient00RowsOnceEach()
+    {
+        BATCHUPLOAD.BatchLoadIntexKeyTable();
+        BATCHUPLOAD.BatchLoadIntexKeyTable("LE");
+
+        foreach (string name in Tables)
+        {
+            DataTable table = ReadPhoneDB(name + ".xml").Tables[name];
+            Assert.Equal(2, table.Rows.Count);
+            foreach (DataRow row in table.Rows)
+            {
+                Assert.StartsWith("00", (string)row["MAINKEY"]);
+            }
+        }
+        // WASTAMM's three client '00' rows hold two keys; the later row of the repeated key stays.
+        Assert.Equal("Popeline Werk 2", ReadPhoneDB("WASTAMM.xml").Tables[0].Rows[0]["WABEZ"]);
+    }
+
+    [Fact]
+    public void TableMissingFromTheDatabaseLeavesTheOtherExports()
+    {
+        Execute("DROP TABLE GSCOLOR");
+
+        BATCHUPLOAD.BatchLoadIntexKeyTable();
+
+        foreach (string name in Tables)
+        {
+            Assert.Equal(name != "GSCOLOR", File.Exists(PhoneDB + name + ".xml"));
+        }
+    }
+
+    [Fact]
+    public void UploadWritesRowsWithoutSchemaAndReplacesTheEarlierFile()
+    {
+        DataSet first = new DataSet();
+        first.Tables.Add("First").Columns.Add("Name");
+        first.Tables[0].Rows.Add("one");
+        DataSet second = new DataSet();
+        second.Tables.Add("Second").Columns.Add("Name");
+        second.Tables[0].Rows.Add("two");
+
+        BATCHUPLOAD.Upload(first);
+        BATCHUPLOAD.Upload(second);
+
+        string text = File.ReadAllText(PhoneDB + "BatchLoadIntexKeyTable.TOSKY");
+        Assert.DoesNotContain("schema", text);
+        Assert.DoesNotContain("First", text);
+        Assert.Contains("<Second>", text);
+        Assert.Contains("<Name>two</Name>", text);
+    }
+
+    [Fact]
+    public void RightAndLeftCutOrKeepToTheWidth()
+    {
+        Assert.Equal("07", BATCHUPLOAD.Right("007", 2));
+        Assert.Equal("7", BATCHUPLOAD.Right("7", 2));
+        Assert.Equal("AB  ", BATCHUPLOAD.Left("AB", 4));
+        Assert.Equal("ABC", BATCHUPLOAD.Left("ABCDEF", 3));
+    }
+}
