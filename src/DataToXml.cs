@@ -28,6 +28,8 @@ namespace INTEX.DataBase.Oracle2xml
             if (merge == true && File.Exists(filename) == true)
             {
                 set.ReadXml(filename, XmlReadMode.IgnoreSchema);
+                // LoadDataRow finds a key among the accepted rows only.
+                set.AcceptChanges();
             }
             foreach (DataRow row in table.Rows)
             {

@@ -47,7 +47,26 @@ namespace System.Data.OracleClient
                 using (SqliteDataReader reader = query.ExecuteReader())
                 {
                     DataTable table = new DataTable("Table");
-                    table.Load(reader);
+                    DataTable schema = reader.GetSchemaTable();
+                    for (int i = 0; i < reader.FieldCount; i++)
+                    {
+                        // A repeated name gets a number, as in a DataAdapter: WABEZ, WABEZ1.
+                        string name = reader.GetName(i);
+                        for (int n = 1; table.Columns.Contains(name); n++)
+                        {
+                            name = reader.GetName(i) + n;
+                        }
+                        // SQLite types an expression such as MAINKEY or Photo by its first value, and
+                        // as BLOB where there is none; these expressions are text, as in Oracle.
+                        bool expression = schema.Rows[i]["BaseColumnName"] as string is null or "";
+                        table.Columns.Add(name, expression ? typeof(string) : reader.GetFieldType(i));
+                    }
+                    object[] values = new object[reader.FieldCount];
+                    while (reader.Read())
+                    {
+                        reader.GetValues(values);
+                        table.Rows.Add(values);
+                    }
                     dataSet.Tables.Add(table);
                     return table.Rows.Count;
                 }
