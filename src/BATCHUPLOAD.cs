@@ -131,8 +131,8 @@ public static class BATCHUPLOAD
     }
 
     /// <summary>
-    /// The option parameter is not passed on. Each reader runs with its own default "LE", so the
-    /// "EQ" incremental filters are never used from here.
+    /// The option is passed on to every reader: "LE" reads all rows, "EQ" only the rows created or
+    /// changed since today. The rows of every table are gathered, uploaded and returned.
     /// </summary>
     public static DataSet BatchLoadIntexKeyTable(string option = "LE")
     {
@@ -152,33 +152,28 @@ public static class BATCHUPLOAD
 
             //Call Data
 
-            ds = ReadKDSTAMM(cmd);
+            setnotify.Merge(ReadKDSTAMM(cmd, option));
             // Every reader shares this one command object and replaces its CommandText, so they
             // must run one after another and never at the same time.
-            ds = ReadVAART(cmd);
-            ds = ReadVAFARBEN(cmd);
-            ds = ReadWBDAT(cmd);
-            ds = ReadGPBST(cmd);
-            ds = ReadVKPOS(cmd);
-            ds = ReadVKKOPF(cmd);
-            ds = ReadWASTAMM(cmd);
-            ds = ReadWAFARBEN(cmd);
-            ds = ReadWDECK(cmd);
-            ds = ReadABAUFM(cmd);
-            ds = ReadABPOS(cmd);
-            ds = ReadABFOLGE(cmd);
-            ds = ReadBAAUF(cmd);
-            ds = ReadGAAUF(cmd);
-            ds = ReadGSDAT(cmd);
-            ds = ReadGSCOLOR(cmd);
-            ds = ReadLIEFDAT(cmd);
+            setnotify.Merge(ReadVAART(cmd, option));
+            setnotify.Merge(ReadVAFARBEN(cmd, option));
+            setnotify.Merge(ReadWBDAT(cmd, option));
+            setnotify.Merge(ReadGPBST(cmd, option));
+            setnotify.Merge(ReadVKPOS(cmd, option));
+            setnotify.Merge(ReadVKKOPF(cmd, option));
+            setnotify.Merge(ReadWASTAMM(cmd, option));
+            setnotify.Merge(ReadWAFARBEN(cmd, option));
+            setnotify.Merge(ReadWDECK(cmd, option));
+            setnotify.Merge(ReadABAUFM(cmd, option));
+            setnotify.Merge(ReadABPOS(cmd, option));
+            setnotify.Merge(ReadABFOLGE(cmd, option));
+            setnotify.Merge(ReadBAAUF(cmd, option));
+            setnotify.Merge(ReadGAAUF(cmd, option));
+            setnotify.Merge(ReadGSDAT(cmd, option));
+            setnotify.Merge(ReadGSCOLOR(cmd, option));
+            setnotify.Merge(ReadLIEFDAT(cmd, option));
 
-            // Only the last reader's result reaches the caller, because each call above overwrites
-            // ds; the other tables only leave their XML files behind.
-            setnotify.Merge(ds);
-            // The marker file gets an empty DataSet, not setnotify, so its XML holds no table rows
-            // whatever the readers returned.
-            Upload(new DataSet());
+            Upload(setnotify);
 
         }
         catch (System.Exception ex)

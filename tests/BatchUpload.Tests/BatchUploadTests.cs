@@ -52,8 +52,9 @@ public class BatchUploadTests : IDisposable
     public void FullExportWritesEachTableWithTheClient00RowsOnceEach()
     {
         BATCHUPLOAD.BatchLoadIntexKeyTable();
-        BATCHUPLOAD.BatchLoadIntexKeyTable("LE");
+        DataSet returned = BATCHUPLOAD.BatchLoadIntexKeyTable("LE");
 
+        DataSet uploaded = ReadPhoneDB("BatchLoadIntexKeyTable.TOSKY");
         foreach (string name in Tables)
         {
             DataTable table = ReadPhoneDB(name + ".xml").Tables[name];
@@ -62,9 +63,35 @@ public class BatchUploadTests : IDisposable
             {
                 Assert.StartsWith("00", (string)row["MAINKEY"]);
             }
+            // What was read: WASTAMM's three rows, repeated key and all.
+            int read = name == "WASTAMM" ? 3 : 2;
+            Assert.Equal(read, returned.Tables[name].Rows.Count);
+            Assert.Equal(read, uploaded.Tables[name].Rows.Count);
         }
         // WASTAMM's three client '00' rows hold two keys; the later row of the repeated key stays.
         Assert.Equal("Popeline Werk 2", ReadPhoneDB("WASTAMM.xml").Tables[0].Rows[0]["WABEZ"]);
+    }
+
+    [Fact]
+    public void IncrementalExportReadsTheChangedAndNewRowsAndMergesThemIntoThePhoneDBFiles()
+    {
+        BATCHUPLOAD.BatchLoadIntexKeyTable();
+        int today = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+        Execute("UPDATE KDSTAMM SET KDNAME1=$0, KDAEND=$1 WHERE KDMANDANT='00' AND KDKUNDNR=$2", "Mueller & Sohn", today, "00001");
+        Execute("INSERT INTO KDSTAMM (KDMANDANT, KDKUNDNR, KDKUNDNA, KDNEUD) VALUES ('00', $0, $1, $2)", "00003", "NEU", today);
+
+        DataSet returned = BATCHUPLOAD.BatchLoadIntexKeyTable("EQ");
+
+        Assert.Equal(Tables.Length, returned.Tables.Count);
+        foreach (DataTable table in returned.Tables)
+        {
+            int expected = table.TableName == "KDSTAMM" || table.TableName == "WDECK" ? 2 : 0;
+            Assert.Equal(expected, table.Rows.Count);
+        }
+        Assert.Equal(new[] { "00001", "00003" }, Array.ConvertAll(returned.Tables["KDSTAMM"].Select(), row => (string)row["KDKUNDNR"]));
+        DataTable merged = ReadPhoneDB("KDSTAMM.xml").Tables[0];
+        Assert.Equal(new[] { "Mueller & Sohn", "Weber GmbH", "" }, Array.ConvertAll(merged.Select("", "KDKUNDNR"), row => row["KDNAME1"].ToString()));
+        Assert.Equal("NEU", merged.Select("KDKUNDNR='00003'")[0]["KDKUNDNA"]);
     }
 
     [Fact]
