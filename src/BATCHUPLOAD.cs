@@ -78,9 +78,9 @@ public static class BATCHUPLOAD
     }
 
     /// <summary>
-    /// Deletes the old list first so that a stale file cannot be read back. If ReadSkydrive does
-    /// not produce a new one, ReadXml throws, the exception is swallowed, and an empty DataSet
-    /// comes back.
+    /// Deletes the old list first so that a stale file cannot be read back, asks the cloud drive
+    /// through ReadSkydrive and waits up to 30 seconds for its new list. If none comes, ReadXml
+    /// throws, the exception is swallowed, and an empty DataSet comes back.
     /// </summary>
     public static DataSet GetSkyDriveFileList()
     {
@@ -97,6 +97,10 @@ public static class BATCHUPLOAD
 
             //Call My Local Directory
             ReadSkydrive();
+            for (int wait = 0; wait < 300 && System.IO.File.Exists(filename) == false; wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
 
             ds.ReadXml(filename);
             setlist.Merge(ds);

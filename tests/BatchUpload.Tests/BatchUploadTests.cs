@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
@@ -105,6 +107,27 @@ public class BatchUploadTests : IDisposable
         {
             Assert.Equal(name != "GSCOLOR", File.Exists(PhoneDB + name + ".xml"));
         }
+    }
+
+    [Fact]
+    public void GetSkyDriveFileListReturnsTheCloudDrivesAnswerToItsRequest()
+    {
+        File.WriteAllText(PhoneDB + "SkyFileList.xml", "<NewDataSet><File><Name>stale.xml</Name></File></NewDataSet>");
+        Task cloudDrive = Task.Run(() =>
+        {
+            while (File.Exists(PhoneDB + "ReadSkydrive.TOSKY") == false)
+            {
+                Thread.Sleep(50);
+            }
+            Thread.Sleep(500);
+            File.WriteAllText(PhoneDB + "SkyFileList.xml", "<NewDataSet><File><Name>KDSTAMM.xml</Name><Length>915</Length></File>"
+                + "<File><Name>VAART.xml</Name><Length>674</Length></File></NewDataSet>");
+        });
+
+        DataSet list = BATCHUPLOAD.GetSkyDriveFileList();
+
+        cloudDrive.Wait();
+        Assert.Equal(new[] { "KDSTAMM.xml", "VAART.xml" }, Array.ConvertAll(list.Tables["File"].Select(), row => (string)row["Name"]));
     }
 
     [Fact]
