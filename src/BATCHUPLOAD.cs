@@ -136,7 +136,8 @@ public static class BATCHUPLOAD
 
     /// <summary>
     /// The option is passed on to every reader: "LE" reads all rows, "EQ" only the rows created or
-    /// changed since today. The rows of every table are gathered, uploaded and returned.
+    /// changed since today. The rows of every table are gathered, uploaded and returned. A failed
+    /// upload is passed on to the caller.
     /// </summary>
     public static DataSet BatchLoadIntexKeyTable(string option = "LE")
     {
@@ -182,7 +183,7 @@ public static class BATCHUPLOAD
         }
         catch (System.Exception ex)
         {
-
+            throw;
         }
 
         return setnotify;
