@@ -226,7 +226,6 @@ public static class BATCHUPLOAD
                 // ERP table name.
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("ABAMANDANT");
             keylist.Add("ABAAUFTYP");
@@ -236,7 +235,7 @@ public static class BATCHUPLOAD
             keylist.Add("ABAAPOS");
             // Tables[0] is read outside the Count check. If Fill produced no table, this throws,
             // and the exception is swallowed like any query error.
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             // Merge copies the filled table into a fresh DataSet, and that copy is what the method
             // returns.
@@ -275,14 +274,13 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("ABFMANDANT");
             keylist.Add("ABFAUFKRS");
             keylist.Add("ABFAUFLFD");
             keylist.Add("ABFAUFPOS");
             keylist.Add("ABFAFOLGE");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -320,13 +318,12 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("ABPMANDANT");
             keylist.Add("ABPAUFKRS");
             keylist.Add("ABPAUFLFD");
             keylist.Add("ABPAUFPOS");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -364,7 +361,6 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("BAMANDANT");
             keylist.Add("BAAUFKRS");
@@ -372,7 +368,7 @@ public static class BATCHUPLOAD
             keylist.Add("BAAUFPOS");
             keylist.Add("BASA");
             keylist.Add("BAPOS");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -409,7 +405,6 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("GAMANDANT");
             keylist.Add("GAAUFKRS");
@@ -417,7 +412,7 @@ public static class BATCHUPLOAD
             keylist.Add("GAAUFPOS");
             keylist.Add("GASA");
             keylist.Add("GAPOS");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -454,13 +449,12 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("GSCMANDANT");
             keylist.Add("GSCART");
             keylist.Add("GSCVAR");
             keylist.Add("GSCFARBE");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -497,12 +491,11 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("GSMANDANT");
             keylist.Add("GSART");
             keylist.Add("GSVAR");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -540,14 +533,13 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("GPBMANDANT");
             keylist.Add("GPBPARTIE");
             keylist.Add("GPBPARTIEKZ");
             keylist.Add("GPBLO");
             keylist.Add("GPBLB");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -585,11 +577,10 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("KDMANDANT");
             keylist.Add("KDKUNDNR");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -625,11 +616,10 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("LSMANDANT");
             keylist.Add("LSLIEFNR");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -664,12 +654,11 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("VAAMANDANT");
             keylist.Add("VAAKOLL");
             keylist.Add("VAAART");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -705,13 +694,12 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("VAFMANDANT");
             keylist.Add("VAFKOLL");
             keylist.Add("VAFART");
             keylist.Add("VAFFARBE");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -750,12 +738,11 @@ public static class BATCHUPLOAD
                 datasource.Tables[0].TableName = TableName;
 
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("VKKMANDANT");
             keylist.Add("VKKAUFKRS");
             keylist.Add("VKKAUFLFD");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -795,13 +782,12 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("VKPMANDANT");
             keylist.Add("VKPAUFKRS");
             keylist.Add("VKPAUFLFD");
             keylist.Add("VKPAUFPOS");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -837,7 +823,6 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("WAFMANDANT");
             keylist.Add("WAFKUNDNR");
@@ -846,7 +831,7 @@ public static class BATCHUPLOAD
             keylist.Add("WAFZUART");
             keylist.Add("WAFZUSATZ");
             keylist.Add("WAFCOLORIT");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -887,14 +872,13 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             // Three-part key. Rows that share an article and variant but differ in the other
             // MAINKEY parts have the same key.
             keylist.Add("WAMANDANT");
             keylist.Add("WAART");
             keylist.Add("WAVAR");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -931,12 +915,11 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("WBMANDANT");
             keylist.Add("WBRWKRS");
             keylist.Add("WBRWLFD");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
@@ -976,7 +959,6 @@ public static class BATCHUPLOAD
             {
                 datasource.Tables[0].TableName = TableName;
             }
-            string mytablename = TableName;
             ArrayList keylist = new ArrayList();
             keylist.Add("WDMANDANT");
             keylist.Add("WDSA");
@@ -985,7 +967,7 @@ public static class BATCHUPLOAD
             keylist.Add("WDAUFPOS");
             keylist.Add("WDTYP");
             keylist.Add("WDUPOS");
-            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], mytablename, keylist, true, false);
+            DataToXml.Convert2XML("PhoneDB", datasource.Tables[0], TableName, keylist, true, false);
 
             setnotify.Merge(datasource);
 
