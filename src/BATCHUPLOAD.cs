@@ -35,8 +35,7 @@ public static class BATCHUPLOAD
 
         try
         {
-            int a = str.Length;
-            str = str.Substring(a - num, num);
+            str = str.Substring(str.Length - num, num);
         }
         catch (System.Exception ex)
         {
@@ -55,7 +54,6 @@ public static class BATCHUPLOAD
         try
         {
 
-            int a = str.Length;
             str = str + "                                                                                ";
             str = str.Substring(0, num);
 
@@ -149,7 +147,6 @@ public static class BATCHUPLOAD
         // The connection is never opened here. OracleDataAdapter.Fill opens a closed connection
         // and closes it again for every query.
         cmd.Connection = new OracleConnection("user id=intex;data source=intex1;password=<password>;Unicode=True;Persist Security Info=True;");
-        DataSet ds = new DataSet();
         DataSet setnotify = new DataSet();
         try
         {
